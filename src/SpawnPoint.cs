@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+// spawn point collectable
+
+public class SpawnPoint : MonoBehaviour
+{
+
+}
