@@ -187,12 +187,9 @@ public class Settings {
 	// store the stats for each level
 	public static void StoreStat(int id, string tp, float val) {
 		float old = GetBestFloatStat(id, tp);
-		// For time lower is better; every other float stat keeps the highest value. A missing best
-		// time reads 0, which no positive time beats, so the best time stays 0.
-		if(tp == LevelStatTypes.TIME && old > val) {
-			PlayerPrefs.SetFloat(STATS_PREFIX + "_BEST_" + id + "_" + tp, val);
-		}
-		else if(old < val) {
+		// For time lower is better: the best is the lowest time stored, and a missing best time
+		// reads 0, so the first time is taken. Every other float stat keeps the highest value.
+		if(tp == LevelStatTypes.TIME ? (old == 0 || old > val) : old < val) {
 			PlayerPrefs.SetFloat(STATS_PREFIX + "_BEST_" + id + "_" + tp, val);
 		}
 		PlayerPrefs.SetFloat(STATS_PREFIX + id + "_" + tp, val);
