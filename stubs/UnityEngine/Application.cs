@@ -24,8 +24,8 @@ namespace UnityEngine {
 		public static void DrawIcon(Vector3 center, string name) { }
 	}
 
-	// Ints, floats and strings, kept in a text file (one "key<TAB>type<TAB>value" a line) that is
-	// written on each change.
+	// Ints and floats, kept in a text file (one "key<TAB>type<TAB>value" a line) that is written on
+	// each change.
 	public static class PlayerPrefs {
 		public static readonly string path = Environment.GetEnvironmentVariable("PLAYERPREFS") ?? "playerprefs.txt";
 		static Dictionary<string, object> prefs;
@@ -37,7 +37,7 @@ namespace UnityEngine {
 				if (File.Exists(path))
 					foreach (string line in File.ReadAllLines(path)) {
 						string[] p = line.Split('\t');
-						prefs[p[0]] = p[1] == "int" ? int.Parse(p[2]) : p[1] == "float" ? float.Parse(p[2], CultureInfo.InvariantCulture) : (object)p[2];
+						prefs[p[0]] = p[1] == "int" ? int.Parse(p[2]) : (object)float.Parse(p[2], CultureInfo.InvariantCulture);
 					}
 				return prefs;
 			}
@@ -45,7 +45,7 @@ namespace UnityEngine {
 		static void Save() {
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, object> p in Prefs)
-				lines.Add(p.Key + "\t" + (p.Value is int ? "int" : p.Value is float ? "float" : "string") + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture));
+				lines.Add(p.Key + "\t" + (p.Value is int ? "int" : "float") + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture));
 			File.WriteAllLines(path, lines);
 		}
 		static void Set(string key, object value) { Prefs[key] = value; Save(); }
@@ -53,10 +53,8 @@ namespace UnityEngine {
 
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
 		public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
-		public static void SetString(string key, string value) { Set(key, value); }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
 		public static void DeleteAll() { Prefs.Clear(); Save(); }

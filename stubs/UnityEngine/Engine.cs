@@ -10,12 +10,12 @@ namespace UnityEngine {
 		/// <summary>The host's scene loader: builds the objects of scene n.</summary>
 		public static Action<int> sceneLoader;
 		public static int loadedLevel = -1;
-		public static int frame;
 		public static readonly List<GameObject> objects = new List<GameObject>();
 
 		internal static bool loading;
 		internal static double time;
 		static bool inFrame;
+		static int frame;
 		static int pendingLoad = -1;
 		static readonly List<Object> doomed = new List<Object>();
 		static readonly List<Timer> timers = new List<Timer>();

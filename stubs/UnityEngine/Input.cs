@@ -6,14 +6,13 @@ namespace UnityEngine {
 	public enum iPhoneTouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch {
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public float deltaTime;
 		public TouchPhase phase;
 	}
 
 	public struct iPhoneTouch {
-		public Vector2 position, deltaPosition;
+		public Vector2 deltaPosition;
 		public float deltaTime;
 		public iPhoneTouchPhase phase;
 	}
@@ -41,7 +40,7 @@ namespace UnityEngine {
 			}
 			touches = new Touch[fingers.Length];
 			for (int i = 0; i < fingers.Length; i++)
-				touches[i] = new Touch { fingerId = i, position = fingers[i], phase = phase, deltaTime = Time.deltaTime,
+				touches[i] = new Touch { position = fingers[i], phase = phase, deltaTime = Time.deltaTime,
 					deltaPosition = phase == TouchPhase.Moved || phase == TouchPhase.Ended ? lastMove : new Vector2() };
 			if (lift) fingers = new Vector2[0];
 			fresh = lift = false;
@@ -53,7 +52,7 @@ namespace UnityEngine {
 		public static int touchCount { get { return Input.touchCount; } }
 		public static iPhoneTouch[] touches {
 			get {
-				return Array.ConvertAll(Input.touches, t => new iPhoneTouch { position = t.position, deltaPosition = t.deltaPosition,
+				return Array.ConvertAll(Input.touches, t => new iPhoneTouch { deltaPosition = t.deltaPosition,
 					deltaTime = t.deltaTime, phase = (iPhoneTouchPhase)t.phase });
 			}
 		}

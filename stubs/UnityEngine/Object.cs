@@ -98,10 +98,8 @@ namespace UnityEngine {
 		public bool active { get { return gameObject.active; } set { gameObject.active = value; } }
 		public bool CompareTag(string t) { return gameObject.CompareTag(t); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Component[] GetComponentsInChildren(Type type) { return gameObject.GetComponentsInChildren(type); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
-		public void SendMessage(string message, object value = null) { gameObject.SendMessage(message, value); }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Animation animation { get { return gameObject.animation; } }
