@@ -26,7 +26,8 @@ namespace UnityEngine {
 		class Timer { public MonoBehaviour owner; public string method; public double due; public float rate; }
 		class Routine { public MonoBehaviour owner; public IEnumerator body; public double due; public int frame; }
 
-		public static GameObject Find(string name) { return objects.Find(go => go.name == name); }
+		// The newest object of that name, so that a command names the last copy made.
+		public static GameObject Find(string name) { return objects.FindLast(go => go.name == name); }
 
 		/// <summary>Takes a GameObject and its children out of the scene, to be a prefab.</summary>
 		public static GameObject Prefab(GameObject go) {
