@@ -45,8 +45,13 @@ public class BaseScreen : MonoBehaviour {
 	}
 	
 	public void PlaySound(int id) {
+		PlaySound(ma.soundEffects[id]);
+	}
+	
+	// Silent while the sound is off, as every other sound of the game is
+	void PlaySound(AudioClip sound) {
 		if (Settings.GetAudio() > 0) {
-			ma.audio.PlayOneShot(ma.soundEffects[id]);
+			ma.audio.PlayOneShot(sound);
 		}
 	}
 	
@@ -55,9 +60,7 @@ public class BaseScreen : MonoBehaviour {
 	}
 	
 	public void LoadSceneWithSound(int scene, AudioClip sound) {
-		if (Settings.GetAudio() > 0) {
-			ma.audio.PlayOneShot(sound);
-		}
+		PlaySound(sound);
 		Application.LoadLevel(scene);
 	}
 	

@@ -110,7 +110,8 @@ namespace UnityEngine {
 		}
 
 		// Objects
-		internal static bool IsLive(Component c) { return !c.destroyed && !c.gameObject.destroyed && c.gameObject.active; }
+		// A destroyed GameObject marks its components destroyed too.
+		internal static bool IsLive(Component c) { return !c.destroyed && c.gameObject.active; }
 
 		internal static List<Component> Live(Type type) {
 			List<Component> found = new List<Component>();
