@@ -87,7 +87,7 @@ public class About : BaseScreen {
                     scrollViewVect.y += frameVelocity * Time.deltaTime;
                     
                     // after N seconds, we've stopped
-                    if (t >= inertiaDuration)
+                    if (t >= 1.0f)
                         scrollVelocity = 0.0f;
                 }
 

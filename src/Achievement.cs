@@ -23,7 +23,7 @@ public class Achievement : MonoBehaviour {
 		
 		if (other.CompareTag("Player")) {
 			if (Settings.GetAudio() > 0) {
-				audio.PlayOneShot(pickup);
+				AudioSource.PlayClipAtPoint(pickup, transform.position);
 			}
 
 			if (type == "ACH") {

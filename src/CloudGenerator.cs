@@ -20,9 +20,7 @@ public class CloudGenerator : MonoBehaviour {
 		{
 			for (int i = 0; i < max; i++)
 			{
-				// Random.value can return exactly 1.0, which gives ran == objects.Length, an index
-				// past the end.
-				int ran = (int)(Random.value*objects.Length);
+				int ran = Random.Range(0, objects.Length);
 				GameObject t = Instantiate(objects[ran]) as GameObject;
 				t.transform.position = new Vector3(
 					(Random.value*levelAtts.bounds.width*4)-20, 

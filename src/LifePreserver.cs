@@ -56,6 +56,8 @@ public class LifePreserver : MonoBehaviour {
 				victim.locked = false;
 				meshRenderers = GetComponentsInChildren<MeshRenderer>();
                 meshRenderers = GetComponentsInChildren<MeshRenderer>();
+				meshRenderers[0].materials[0].color = preColor;
+				CancelInvoke("WaitTime");
 				
 				landed = false;
 			}

@@ -368,11 +368,13 @@ public class RocketPlayer : MonoBehaviour {
 		public void DieFromHeight(){
 			Fuel = 0.0f;
 			levelAtts.SetFeedback(10);
-		  if(!playedDieSound && Settings.GetAudio() > 0) {
+		  if(!playedDieSound) {
 		  		ToggleEmmiters(false);
 			    audio.Stop();
 			    audio.pitch = 1.0f;
 			    audio.clip = noFuelDieSound;
+			    // With sound off the clip still plays, silently, as it times the steps below.
+			    if(Settings.GetAudio() == 0) audio.volume = 0.0f;
 			    audio.Play();
 			    playedDieSound = true;
 		  }
@@ -381,8 +383,6 @@ public class RocketPlayer : MonoBehaviour {
 		  // Gravity is global to the physics scene, so this stronger pull stays on after death.
 		  Physics.gravity = new Vector3 (0.0f, -20.0f, 0.0f);
 		  causeOfDeath = 1;
-		  // With sound off the clip never plays, a.time stays zero, and neither step here is
-		  // reached.
 		  if(ratioComplete > killFollowAt && ratioComplete < respawnAt){
 		  Settings.IsDead = true;
 		  }

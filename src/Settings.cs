@@ -70,7 +70,7 @@ public class Settings {
 		new LevelData(9, "Rescues 101", LevelTypes.RESUCE, LicenceTypes.APPRENTICE, 10,2,14.2f, 22.9f),
 		new LevelData(10, "Back To Me", LevelTypes.RESUCE, LicenceTypes.APPRENTICE, 10, 2, 27, 40),
 		new LevelData(11, "Baywatch", LevelTypes.RESUCE, LicenceTypes.APPRENTICE, 10,2, 34f, 41f),
-		new LevelData(12, "Air Race 3", LevelTypes.RACE, LicenceTypes.APPRENTICE, 0, 2, 52f, 13f),
+		new LevelData(12, "Air Race 3", LevelTypes.RACE, LicenceTypes.APPRENTICE, 0, 2, 13f, 52f),
 		new LevelData(13, "City Lights", LevelTypes.ASSAULT, LicenceTypes.PRO, 10,4,14.0f,29f),
 		new LevelData(14, "Dark Alley", LevelTypes.ASSAULT, LicenceTypes.PRO, 10,4,28.0f,41.0f),
 		new LevelData(15, "Night Crawler", LevelTypes.ASSAULT, LicenceTypes.PRO, 10,4,40,60),
@@ -174,10 +174,9 @@ public class Settings {
 			PlayerPrefs.SetInt(STATS_PREFIX + "_BEST_" + id + "_" + tp, val);
 		}
 		if(tp == LevelStatTypes.SCORE) {
-			// Checks the current level's previous score, not that of id, before the new one is
-			// written; the completed count rises only when a score was already there, so a first
-			// completion does not count.
-			if(GetStat(LevelStatTypes.SCORE) > 0) {
+			// Checks the level's previous score before the new one is written; the completed
+			// count rises only when no score was there yet, so each level counts once.
+			if(GetStat(id, LevelStatTypes.SCORE) == 0) {
 				PlayerPrefs.SetInt(LevelStatTypes.LEVELS_COMPLETE, PlayerPrefs.GetInt(LevelStatTypes.LEVELS_COMPLETE) + 1);
 			}
 		}
@@ -224,9 +223,8 @@ public class Settings {
 	
 	// Clears all of the new achievements
 	public static void ClearNewAchievements(bool clearAll) {
-		// Loop runs 1..achData.Length, one past the last award id because achData holds a
-		// placeholder at 0; that extra key is simply absent.
-		for(int i = 1; i <= achData.Length; i++) {
+		// Loop runs over the award ids 1..achData.Length - 1, as achData holds a placeholder at 0.
+		for(int i = 1; i < achData.Length; i++) {
 			string key = "ACH_" + i + "NEW";
 			if(PlayerPrefs.HasKey(key)) {
 				PlayerPrefs.DeleteKey(key);

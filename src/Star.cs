@@ -46,7 +46,7 @@ void OnTriggerEnter( Collider other )
 		if (other.CompareTag("Player"))
 		{
 			if(Settings.GetAudio() > 0)
-				audio.PlayOneShot(pickup);
+				AudioSource.PlayClipAtPoint(pickup, transform.position);
 			
 		       // The count is saved in PlayerPrefs under the type key, so it outlives scene loads;
 		       // GUIHud reads the "STAR" key.

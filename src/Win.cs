@@ -52,8 +52,8 @@ public class Win : BaseScreen {
 		
 		newAchs = new ArrayList();
 		// Achievement keys are 1-based ("ACH_1NEW" and up), and achData is indexed with the same
-		// i. That makes i == achData.Length index one past the end whenever that key exists.
-		for (int i = 1; i<= Settings.achData.Length; i++){
+		// i, as entry 0 is a placeholder.
+		for (int i = 1; i< Settings.achData.Length; i++){
 			string key = "ACH_"+i+"NEW";
 			if (PlayerPrefs.HasKey(key)){
 				totalNewAch++;
@@ -99,6 +99,7 @@ public class Win : BaseScreen {
 				break;
 			default :
 				PlayerPrefs.SetInt("LicenseType", 1);
+				lType = 1;
 				break;
 		}
 	}
@@ -409,6 +410,6 @@ public class Win : BaseScreen {
 				}	
 			GUILayout.EndVertical();
 			GUILayout.FlexibleSpace();
-		GUILayout.EndVertical();
+		GUILayout.EndHorizontal();
 	}
 }

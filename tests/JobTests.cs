@@ -46,7 +46,9 @@ public class JobTests {
 	[Fact]
 	public void PickupsCountStarsAndStoreAwardsOnce() {
 		Start(10);
+		Settings.SetAudio(1);
 		Do("enter Player Star1", "enter Player Award", "run 1");
+		Assert.Equal(2, Engine.objects.FindAll(o => o.name == "One shot audio").Count);
 		Assert.Equal(1, PlayerPrefs.GetInt("STAR"));
 		Drew("Label Stars: 1/3");
 		Drew("Label You Got Flying High Award");
@@ -80,13 +82,15 @@ public class JobTests {
 		Assert.Equal(6, Engine.loadedLevel);
 		Assert.Equal(2, RocketPlayer.causeOfDeath);
 
-		Start(10);
-		Settings.SetAudio(1);
-		Do("touch 900 300", "run 501");
-		Drew("Texture feedback.no-fuel");
-		Do("run 45");
-		Assert.Equal(6, Engine.loadedLevel);
-		Assert.Equal(1, RocketPlayer.causeOfDeath);
+		foreach (int sound in new[] { 1, 0 }) {
+			Start(10);
+			Settings.SetAudio(sound);
+			Do("touch 900 300", "run 501");
+			Drew("Texture feedback.no-fuel");
+			Do("run 45");
+			Assert.Equal(6, Engine.loadedLevel);
+			Assert.Equal(1, RocketPlayer.causeOfDeath);
+		}
 	}
 
 	[Fact]
@@ -111,7 +115,10 @@ public class JobTests {
 	[Fact]
 	public void RescueSavesVictimsWithLifePreservers() {
 		RocketPlayer p = Start(18);
-		Do("touch 100 300", "run 1", "enter Ring(Clone) Victim1", "run 49");
+		Do("touch 100 300", "run 1", "enter Ring(Clone) Victim1", "run 10", "leave Ring(Clone) Victim1", "run 50");
+		Assert.NotNull(Obj("Victim1"));
+		Assert.Equal(0, p.levelAtts.targetsHit);
+		Do("enter Ring(Clone) Victim1", "run 49");
 		Assert.NotNull(Obj("Victim1"));
 		Do("run 2");
 		Assert.Null(Obj("Victim1"));
@@ -157,6 +164,11 @@ public class JobTests {
 		Assert.Equal(10, Engine.loadedLevel);
 		Do("load 7", "run 1", "click btn.menu", "run 1", "click btn.yes", "run 1");
 		Assert.Equal(0, Engine.loadedLevel);
+		Fresh();
+		Settings.StoreStat(12, "time", 40f);
+		Settings.CurrentLevel = 21;
+		Do("load 7", "run 1");
+		Drew("Label award.time.silver");
 	}
 
 	[Fact]
@@ -181,8 +193,15 @@ public class JobTests {
 		Fresh("load 4", "run 1", "touch 480 300", "run 1", "drag 30", "run 1");
 		Drew("ScrollView (0, 30)");
 		Do("release", "run 1", "run 5");
-		string view = GUI.elements.Find(e => e.StartsWith("ScrollView"));
-		Assert.True(float.Parse(view.Substring(15).TrimEnd(')')) > 100);
+		float View() {
+			string view = GUI.elements.Find(e => e.StartsWith("ScrollView"));
+			return float.Parse(view.Substring(15).TrimEnd(')'));
+		}
+		Assert.True(View() > 100);
+		Do("run 10");
+		float gliding = View();
+		Do("run 5");
+		Assert.True(View() > gliding);
 		Do("click logo.film", "run 1", "click logo.facebook", "run 1");
 		Assert.Contains("film-site", Log.ToString());
 		Assert.Contains("facebook", Log.ToString());

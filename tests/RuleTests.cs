@@ -5,14 +5,16 @@ using static Play;
 // The rules the jobs rest on.
 public class RuleTests {
 	[Fact]
-	public void BestStatsKeepTheHighestScoreAndTheLowestTime() {
+	public void LevelStatsKeepTheBestAndCountEachLevelOnce() {
 		RocketPlayer p = Start(10);
 		p.transform.position = new Vector3(16, 12, 0);
 		Do("hit Player LandingPad", "run 101");
 		float first = Settings.GetBestFloatStat(1, "time");
 		Assert.True(first > 0);
+		Assert.Equal(1, PlayerPrefs.GetInt(LevelStatTypes.LEVELS_COMPLETE));
 		Do("load 10", "run 1", "hit Player LaunchPad", "run 100", "hit Player LandingPad", "run 60");
 		Assert.Equal(7, Engine.loadedLevel);
+		Assert.Equal(1, PlayerPrefs.GetInt(LevelStatTypes.LEVELS_COMPLETE));
 		Assert.True(Settings.GetFloatStat(1, "time") > first);
 		Assert.Equal(first, Settings.GetBestFloatStat(1, "time"));
 		Assert.Equal(10, Settings.GetStat(1, "landing"));
@@ -46,7 +48,9 @@ public class RuleTests {
 	[Fact]
 	public void ResultsPromoteLicencesAndCheckTheNextLevel() {
 		Fresh();
-		PlayerPrefs.SetInt("LicenseType", 1);
+		Settings.CurrentLevel = 10;
+		Do("load 7", "run 1", "click btn.next", "run 2");
+		Assert.Equal(11, Engine.loadedLevel);
 		Times(1, 3);
 		Settings.CurrentLevel = 13;
 		Do("load 7", "run 1");

@@ -14,13 +14,24 @@ namespace UnityEngine {
 		public float volume = 1, pitch = 1, time;
 		public AudioClip clip;
 		AudioClip playing;
+		bool once;
 
 		public bool isPlaying { get { return playing != null; } }
 		public void Play() { PlayOneShot(clip); }
 		public void PlayOneShot(AudioClip c) { playing = c; time = 0; }
 		public void Stop() { playing = null; time = 0; }
 		internal void Advance() {
-			if (playing != null && (time += Time.deltaTime) >= playing.length) Stop();
+			if (playing == null || (time += Time.deltaTime) < playing.length) return;
+			Stop();
+			if (once) Destroy(gameObject);
+		}
+		// Plays the clip on an object of its own, which is removed when the clip ends.
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) {
+			GameObject go = new GameObject("One shot audio");
+			go.transform.position = position;
+			AudioSource source = go.AddComponent<AudioSource>();
+			source.once = true;
+			source.PlayOneShot(clip);
 		}
 	}
 

@@ -111,5 +111,6 @@ namespace UnityEngine {
 	public static class Random {
 		static readonly System.Random source = new System.Random();
 		public static float value { get { return (float)source.NextDouble(); } }
+		public static int Range(int min, int max) { return source.Next(min, max); }
 	}
 }
