@@ -74,7 +74,7 @@ namespace Example {
 			controller.hud = Pics("hud.", "shoot", "thrust");
 			controller.fuelGagePics = Pics("fuel.", "0", "1", "2", "3", "4", "5", "6", "7", "8");
 			controller.ammoGagePics = Pics("ammo.", "0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10");
-			controller.showShoot = data.type == LevelTypes.ASSAULT || data.type == LevelTypes.RESUCE;
+			controller.showShoot = data.type == LevelTypes.ASSAULT || data.type == LevelTypes.RESCUE;
 			level.AddComponent<TwoButtonController>();
 			level.AddComponent<GUIHud>().skins = new[] { new GUISkin() };
 
@@ -138,7 +138,7 @@ namespace Example {
 				Make("FireFrom", 15, 8).transform.parent = cannon.transform;
 				Solid(Make("Laser", 45, 20, "Laser"), 1, 10).AddComponent<Laser>();
 				Solid(Make("SwitchNode", 50, 20, "SwitchNode"), 1, 1).AddComponent<SwitchNode>();
-			} else if (data.type == LevelTypes.RESUCE) {
+			} else if (data.type == LevelTypes.RESCUE) {
 				foreach (int x in new[] { 12, 22 }) {
 					Victim victim = Body(Make("Victim" + ++atts.targetsToHit, x, 8.7f, "Victim"), 1, 1).AddComponent<Victim>();
 					victim.floatHeight = 0.5f;

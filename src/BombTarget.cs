@@ -12,7 +12,7 @@ public class BombTarget : MonoBehaviour {
 
 	private static int bullseyesInARow;
 	public static float targetBullsEyeAcc= 0.2f;
-	public static float mediamScoreAcc = 0.6f;
+	public static float mediumScoreAcc = 0.6f;
 	
 	/// <summary>
 	/// Ascending-x order, used by BalloonHint to point at targets left to right.
@@ -75,7 +75,7 @@ public class BombTarget : MonoBehaviour {
 				Settings.StoreAchievement(4);	
 			}
 		} 
-		else if (pt >= targetBullsEyeAcc && pt < mediamScoreAcc) {
+		else if (pt >= targetBullsEyeAcc && pt < mediumScoreAcc) {
 			levelAtts.SetFeedback(1);
 			val = 10;
 			bullseyesInARow = 0;

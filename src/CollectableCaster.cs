@@ -6,7 +6,7 @@ public class CollectableCaster : MonoBehaviour {
 	public RocketPlayer player;
 
 	public float interval = .5f; 
-	private float i = 1.0f; 
+	private float countdown = 1.0f; 
 	
 	
 	void Awake(){
@@ -20,15 +20,15 @@ public class CollectableCaster : MonoBehaviour {
 	public void Update () {
 	
 	 // Counts down to the next spawn; the first comes after one second.
-	 i -= Time.deltaTime; 
-	 if (i < 0){
+	 countdown -= Time.deltaTime; 
+	 if (countdown < 0){
 	    // No spawn at zero vertical speed, and the timer then stays below zero until movement
 	    // resumes.
 	    if(player.rigidbody.velocity.y != 0){
 	    	GameObject particle = Instantiate (item, player.transform.position, Quaternion.identity) as GameObject; 
 			// Each spawned copy starts inactive.
 			particle.active = false;
-			i = interval; 
+			countdown = interval; 
 		  }
 		}
 	}

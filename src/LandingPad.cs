@@ -11,7 +11,7 @@ public class LandingPad : MonoBehaviour {
 	
 	public AudioClip[] soundEffects;
 	private float maxLandingAngle = 0.4f; //the max angle to prevent player from dying.
-	private bool successfullLanding;
+	private bool successfulLanding;
 	public float deathVelocity = -11f;
 	private float waitAtEnd = 1.0f;
 	
@@ -29,7 +29,7 @@ public class LandingPad : MonoBehaviour {
 
 	/// <summary>
 	/// Runs every physics step while touching. The goal checks repeat each step, and
-	/// successfullLanding stops a second scoring.
+	/// successfulLanding stops a second scoring.
 	/// </summary>
 	private void OnCollisionStay(Collision collision) {
 		
@@ -56,7 +56,7 @@ public class LandingPad : MonoBehaviour {
 		}
 
 		//we've found the player and no successful landing has occurred
-		else if (collision.gameObject == player.gameObject && !successfullLanding ) {
+		else if (collision.gameObject == player.gameObject && !successfulLanding ) {
 			
 			//we must have reached the finish correctly, but let's check how well we landed
 			Vector3 impactVelocity = velocityChecker.GetImpactVelocity ();
@@ -67,16 +67,16 @@ public class LandingPad : MonoBehaviour {
 			if (impactSpeed == false) {
 				
 				RocketPlayer.causeOfDeath = 3;
-				player.KillFromInpact();
+				player.KillFromImpact();
 			} else if (landingAngle == false) {
 				
 				RocketPlayer.causeOfDeath = 4;
-				player.KillFromInpact();
+				player.KillFromImpact();
 			} else if (impactSpeed == true && landingAngle == true) {
 				//if we are landing with the correct amount of velocity,
 				//and the landing angle is ok, then we're done!
 				//make a note of our successful landing so the play can't keep on landing for extra points.
-				successfullLanding = true;
+				successfulLanding = true;
 				//first, find where the player hit the landing surface
 				ContactPoint contact = collision.contacts [0];
 				//find the difference between the player_s x position and the central line of the flag

@@ -74,7 +74,7 @@ public class LevelTypes {
 	public const int NONE = -1;
 	public const int BASIC = 1;
 	public const int ASSAULT = 2;
-	public const int RESUCE = 3;
+	public const int RESCUE = 3;
 	public const int RACE = 4;
 	public const int MOON = 5;
 }

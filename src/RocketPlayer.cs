@@ -33,7 +33,7 @@ public class SpecialEffects {
 
 
 /// <summary>
-/// Static Fuel, Achievments and causeOfDeath outlive a scene load, so the HUD and the level loaded
+/// Static Fuel, Achievements and causeOfDeath outlive a scene load, so the HUD and the level loaded
 /// on death can read them.
 /// </summary>
 public class RocketPlayer : MonoBehaviour {
@@ -41,7 +41,7 @@ public class RocketPlayer : MonoBehaviour {
 	public GameObject explosionPrefab;
 
 	public static float Fuel = 0;
-	public static float Achievments = 0f;
+	public static float Achievements = 0f;
 	public Transform spawnPoint;
 	public GameObject bombPrefab;
 	public GameObject ringPrefab;
@@ -164,7 +164,7 @@ public class RocketPlayer : MonoBehaviour {
 
 		}
 		
-		public void KillFromInpact(){
+		public void KillFromImpact(){
 			deathFromImpact = true;
 		}
 
@@ -301,13 +301,13 @@ public class RocketPlayer : MonoBehaviour {
 							        	}
 							        	
 							        Fuel -= levelAtts.fuelRate * Time.deltaTime;
-							        	ToggleEmmiters(true);
+							        	ToggleEmitters(true);
 							        	
 							        	playerAnim.Stop("idle");
 											playerAnim.Blend("HalfBob", 1.0f);
 							    } else {
 							        audio.volume -= maxVolume * Time.deltaTime;
-							        	ToggleEmmiters(false);
+							        	ToggleEmitters(false);
 											
 							        	if(!onGround){
 							        		playerAnim.Play("idle");
@@ -369,7 +369,7 @@ public class RocketPlayer : MonoBehaviour {
 			Fuel = 0.0f;
 			levelAtts.SetFeedback(10);
 		  if(!playedDieSound) {
-		  		ToggleEmmiters(false);
+		  		ToggleEmitters(false);
 			    audio.Stop();
 			    audio.pitch = 1.0f;
 			    audio.clip = noFuelDieSound;
@@ -419,7 +419,7 @@ public class RocketPlayer : MonoBehaviour {
 	/// Fixed tuning set in code; any value set in the Inspector for these settings is overwritten.
 	/// </summary>
 	void Reset(){
-		ToggleEmmiters(false);
+		ToggleEmitters(false);
 		
       	positionalMovement.maxSpeed = 9.0f;
         // Drag when coasting
@@ -476,7 +476,7 @@ public class RocketPlayer : MonoBehaviour {
 
 	public void LandedAtFinish(){
 		playerAnim.Play("Bob");
-	 	ToggleEmmiters(false);
+	 	ToggleEmitters(false);
 		frozen = true;
 	}
 	
@@ -498,7 +498,7 @@ public class RocketPlayer : MonoBehaviour {
 	/// <summary>
 	/// Skips work when the state is unchanged, as Update calls this every frame.
 	/// </summary>
-	void ToggleEmmiters(bool on){
+	void ToggleEmitters(bool on){
 	
 	if(emitting != on){
 		childEmitters = this.GetComponentsInChildren<ParticleEmitter>();
@@ -521,7 +521,7 @@ public class RocketPlayer : MonoBehaviour {
 			
 			if (item.gameObject.CompareTag("Laser")){
 				print("HIT BY LASER");
-					KillFromInpact();					
+					KillFromImpact();					
 			} else if (item.gameObject.CompareTag("SwitchNode")){
 					Destroy(item.gameObject);
 			} else if ( item.gameObject.CompareTag("LaunchPad") && frozen){

@@ -123,7 +123,7 @@ public class SelectLevel : BaseScreen {
 				LoadSceneWithSound(0, ma.soundEffects[(int)MainAssets.SoundEffects.back_btn]);
 			}
 			var time = Settings.GetBestFloatStat(currentView, "time");
-			var star_perctage = Settings.GetBestFloatStat(currentView, "star_percent");
+			var starPercent = Settings.GetBestFloatStat(currentView, "star_percent");
 			var landing = Settings.GetBestStat(currentView, "landing");
 			var imgDim = Settings.IsHighRes() ? 80 : 40;
 			var tId = 0;
@@ -132,7 +132,7 @@ public class SelectLevel : BaseScreen {
 			GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 			// The single combined award (awards[9]) replaces the three separate ones only when all
 			// stars, gold time and a landing score of 50 are reached together.
-			if(star_perctage==1.0f && time <= cL.goldTime && landing == 50.0f)
+			if(starPercent==1.0f && time <= cL.goldTime && landing == 50.0f)
 			{
 				GUILayout.BeginHorizontal(containerStl, GUILayout.Height( starDim.height));	
 				GUILayout.FlexibleSpace();
@@ -147,14 +147,14 @@ public class SelectLevel : BaseScreen {
 			{
 				GUILayout.BeginHorizontal(containerStl, GUILayout.Height( starDim.height));	
 				GUILayout.FlexibleSpace();
-				if(star_perctage == 1.0f)
+				if(starPercent == 1.0f)
 					tId = 6; 
-				else if(star_perctage > 0.8f)
+				else if(starPercent > 0.8f)
 					tId = 3;
 				else 
 					tId = 0;
 				// Truncated, e.g. 0.999 shows as 99%.
-				var percent = (int)(star_perctage * 100);
+				var percent = (int)(starPercent * 100);
 				
 				GUILayout.BeginVertical();
 				GUILayout.Label(ma.awards[tId], GUILayout.Width(imgDim), GUILayout.Height(imgDim), GUILayout.ExpandWidth(true));

@@ -67,17 +67,17 @@ public class Settings {
 		new LevelData(6, "Pythagoras", LevelTypes.ASSAULT, LicenceTypes.APPRENTICE, 10,1,14.9f,18.1f),
 		new LevelData(7, "Double Trouble", LevelTypes.ASSAULT, LicenceTypes.APPRENTICE, 10,1,27f,30f),
 		new LevelData(8, "Air Race 2", LevelTypes.RACE, LicenceTypes.APPRENTICE, 0, 1, 36.2f, 50f),
-		new LevelData(9, "Rescues 101", LevelTypes.RESUCE, LicenceTypes.APPRENTICE, 10,2,14.2f, 22.9f),
-		new LevelData(10, "Back To Me", LevelTypes.RESUCE, LicenceTypes.APPRENTICE, 10, 2, 27, 40),
-		new LevelData(11, "Baywatch", LevelTypes.RESUCE, LicenceTypes.APPRENTICE, 10,2, 34f, 41f),
+		new LevelData(9, "Rescues 101", LevelTypes.RESCUE, LicenceTypes.APPRENTICE, 10,2,14.2f, 22.9f),
+		new LevelData(10, "Back To Me", LevelTypes.RESCUE, LicenceTypes.APPRENTICE, 10, 2, 27, 40),
+		new LevelData(11, "Baywatch", LevelTypes.RESCUE, LicenceTypes.APPRENTICE, 10,2, 34f, 41f),
 		new LevelData(12, "Air Race 3", LevelTypes.RACE, LicenceTypes.APPRENTICE, 0, 2, 13f, 52f),
 		new LevelData(13, "City Lights", LevelTypes.ASSAULT, LicenceTypes.PRO, 10,4,14.0f,29f),
 		new LevelData(14, "Dark Alley", LevelTypes.ASSAULT, LicenceTypes.PRO, 10,4,28.0f,41.0f),
 		new LevelData(15, "Night Crawler", LevelTypes.ASSAULT, LicenceTypes.PRO, 10,4,40,60),
 		new LevelData(16, "Air Race 4", LevelTypes.RACE, LicenceTypes.PRO, 0, 4, 35, 40),
-		new LevelData(17, "Gauntlet", LevelTypes.RESUCE, LicenceTypes.PRO, 6,3,23, 28),
-		new LevelData(18, "Landing Camper", LevelTypes.RESUCE, LicenceTypes.PRO, 8,3, 26, 30),
-		new LevelData(19, "Tragic Landing", LevelTypes.RESUCE, LicenceTypes.PRO, 8,3, 23, 29),
+		new LevelData(17, "Gauntlet", LevelTypes.RESCUE, LicenceTypes.PRO, 6,3,23, 28),
+		new LevelData(18, "Landing Camper", LevelTypes.RESCUE, LicenceTypes.PRO, 8,3, 26, 30),
+		new LevelData(19, "Tragic Landing", LevelTypes.RESCUE, LicenceTypes.PRO, 8,3, 23, 29),
 		new LevelData(20, "Air Race 5", LevelTypes.RACE, LicenceTypes.PRO, 0, 3, 50, 120),
 		new LevelData(21, "Moonraker", LevelTypes.MOON, LicenceTypes.PRO, 0, 5)
 		
@@ -248,7 +248,7 @@ public class Settings {
 		PlayerPrefs.SetInt("Sensitivity", val);
 	}
 	
-	public static int GetSenstivivity() {
+	public static int GetSensitivity() {
 		return PlayerPrefs.GetInt("Sensitivity");
 	}
 	public static int GetAudio() {

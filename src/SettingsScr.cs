@@ -75,7 +75,7 @@ public class SettingsScr : BaseScreen {
 				GUILayout.Label(ma.headings[11],GUILayout.Height(btnHeight), GUILayout.ExpandWidth(true));
 				GUILayout.BeginHorizontal();
 				GUILayout.FlexibleSpace();
-				int curSense = Settings.GetSenstivivity();
+				int curSense = Settings.GetSensitivity();
 				// A stored 0 means no sensitivity was ever chosen, for example right after a
 				// reset, so it defaults to 2. The buttons below still use the old 0 this frame and
 				// show none as selected until the next repaint.

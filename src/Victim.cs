@@ -36,12 +36,12 @@ public class Victim : MonoBehaviour {
 	void Start () {
 		// Buoyancy runs on a timer every frequency seconds rather than every physics step, so
 		// force per second depends on that interval.
-		InvokeRepeating("AppyBuoyancy", frequency, frequency);
+		InvokeRepeating("ApplyBuoyancy", frequency, frequency);
 		// Overwrites any water level set in the Inspector.
 		waterLevel = 8.7f;
 	}
 	
-	void AppyBuoyancy () {
+	void ApplyBuoyancy () {
 		Vector3 actionPoint = transform.position + transform.TransformDirection(buoyancyCentreOffset);
 		
 		// Factor is 1 at the water surface and 0 at floatHeight above it; e.g. water 8.7,

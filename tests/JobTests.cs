@@ -175,7 +175,7 @@ public class JobTests {
 	public void SettingsSwitchSoundSensitivityAndReset() {
 		Fresh("load 8", "run 1", "click btn.sound-on", "run 1", "click btn.sensitivity-3", "run 1", "run 1");
 		Assert.Equal(1, Settings.GetAudio());
-		Assert.Equal(3, Settings.GetSenstivivity());
+		Assert.Equal(3, Settings.GetSensitivity());
 		Drew("Label btn.sound-on.chosen");
 		Drew("Label btn.sensitivity-3.chosen");
 		Do("click btn.reset", "run 1", "click btn.no", "run 1");
