@@ -204,9 +204,9 @@ public class About : BaseScreen {
 
         // Skin 0 is restored so the back button matches the heading style.
         GUI.skin = GetSkin(0);
-        if (GUILayout.Button(ma.btnTextures[0], GUILayout.Width(BaseScreen.btnWidth), GUILayout.Height(btnHeight), GUILayout.ExpandWidth(true))) {
-          // Returns to scene 0 and plays the first sound effect.
-          LoadSceneWithSound(0, ma.soundEffects[0]);
+        if (GUILayout.Button(ma.btnTextures[(int)MainAssets.ButtonTextures.home_btn], GUILayout.Width(BaseScreen.btnWidth), GUILayout.Height(btnHeight), GUILayout.ExpandWidth(true))) {
+          // Returns to the main menu with the back sound.
+          LoadSceneWithSound(Scenes.MAIN_MENU, ma.soundEffects[(int)MainAssets.SoundEffects.back_btn]);
         }
 
         GUILayout.EndVertical();

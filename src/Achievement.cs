@@ -3,7 +3,7 @@ using UnityEngine;
 public class Achievement : MonoBehaviour {
 	public int id;
 
-	public string type = "STAR";//can be STAR or ACH - affects the route and how it's stored.
+	public string type = PickUpTypes.STAR;//can be STAR or ACH - affects the route and how it's stored.
 	public AudioClip pickup;
 	protected static LevelAttributes2D levelAtts;
 
@@ -26,7 +26,7 @@ public class Achievement : MonoBehaviour {
 				AudioSource.PlayClipAtPoint(pickup, transform.position);
 			}
 
-			if (type == "ACH") {
+			if (type == PickUpTypes.ACHIEVEMENT) {
 				Debug.Log ("ACHIEMEMENT FOUND");
 				Settings.StoreAchievement(id);
 				levelAtts.SetFeedback("You Got " + Settings.achData[id].label);

@@ -29,10 +29,10 @@ public class BalloonHint : MonoBehaviour {
 		if ( !target) {
 			// Level type 2 points at bomb targets, type 3 at buoys, and any other type straight at
 			// the landing pad.
-			if (levelAtts.levelType == 2) {
+			if (levelAtts.levelType == LevelTypes.ASSAULT) {
 				trackTargets = true;
 			}
-			else if (levelAtts.levelType == 3) {
+			else if (levelAtts.levelType == LevelTypes.RESCUE) {
 				trackBuoys = true;
 			}
 			else {

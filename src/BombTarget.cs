@@ -67,8 +67,8 @@ public class BombTarget : MonoBehaviour {
 		// Under 0.2 is a bullseye, 0.2 to 0.6 is medium, anything else is the lowest tier. Three
 		// bullseyes in a row store achievement 4, and any other hit resets the streak.
 		if ( pt < targetBullsEyeAcc) {
-			levelAtts.SetFeedback(2);
-			val = 20;
+			levelAtts.SetFeedback(Settings.PERFECT_SHOT_IMG);
+			val = Settings.PERFECT_SHOT_SCORE;
 			Settings.StoreAchievement(7);
 			bullseyesInARow++;
 			if ( bullseyesInARow >= 3) {
@@ -76,13 +76,13 @@ public class BombTarget : MonoBehaviour {
 			}
 		} 
 		else if (pt >= targetBullsEyeAcc && pt < mediumScoreAcc) {
-			levelAtts.SetFeedback(1);
-			val = 10;
+			levelAtts.SetFeedback(Settings.AVERAGE_SHOT_IMG);
+			val = Settings.AVERAGE_SHOT_SCORE;
 			bullseyesInARow = 0;
 		}
 		else {
-			levelAtts.SetFeedback(0);
-			val = 5;
+			levelAtts.SetFeedback(Settings.BAD_SHOT_IMG);
+			val = Settings.BAD_SHOT_SCORE;
 			bullseyesInARow = 0;
 		}
 		return val;

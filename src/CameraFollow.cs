@@ -36,7 +36,7 @@ public class CameraFollow : MonoBehaviour {
 		
 		SetTarget(player.transform);
 
-		camera.fieldOfView = 54;
+		camera.fieldOfView = Settings.GAMEPLAY_FOV;
 	}
 	
 	/// <summary>

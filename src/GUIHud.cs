@@ -17,7 +17,7 @@ public class GUIHud : MonoBehaviour {
 		
 		// Fuel is truncated for display, not rounded.
 		GUI.Label(new Rect (20, 20, 200, hudHeight), "Fuel: " + (int)RocketPlayer.Fuel);
-		GUI.Label(new Rect (Screen.width - 210, 20, 200, hudHeight), "Stars: " + PlayerPrefs.GetInt("STAR") + "/" + LevelAttributes2D.totalStars);
+		GUI.Label(new Rect (Screen.width - 210, 20, 200, hudHeight), "Stars: " + PlayerPrefs.GetInt(PickUpTypes.STAR) + "/" + LevelAttributes2D.totalStars);
 		
 		
 	}

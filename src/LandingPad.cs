@@ -35,10 +35,10 @@ public class LandingPad : MonoBehaviour {
 		
 		//we can't land unless we have no more targets to hit
 		
-		if ( player.levelAtts.levelType == 2 && player.levelAtts.targetsToHit != player.levelAtts.targetsHit) {
+		if ( player.levelAtts.levelType == LevelTypes.ASSAULT && player.levelAtts.targetsToHit != player.levelAtts.targetsHit) {
 			if (player.ammo <1) {
 				//If we have 0 bombs left and more targets to hit, the player has missed the targets and dies.
-				RocketPlayer.causeOfDeath = 7;
+				RocketPlayer.causeOfDeath = CausesOfDeath.MISSION_FAILED;
 				player.OnDeath();
 			}
 			else {
@@ -46,12 +46,12 @@ public class LandingPad : MonoBehaviour {
 			}
 			
 		}
-		//Is it level 4 and have we cleared all the rings
-		else if ( player.levelAtts.levelType == 4 && RaceGate.RaceCompleted(player.levelAtts.targetsToHit) == false) {
+		//Is it a race level and have we cleared all the rings
+		else if ( player.levelAtts.levelType == LevelTypes.RACE && RaceGate.RaceCompleted(player.levelAtts.targetsToHit) == false) {
 			player.levelAtts.SetFeedback("You have more targets to find.");	
 		}
 
-		else if ( player.levelAtts.levelType == 3 && player.levelAtts.targetsToHit != player.levelAtts.targetsHit) {
+		else if ( player.levelAtts.levelType == LevelTypes.RESCUE && player.levelAtts.targetsToHit != player.levelAtts.targetsHit) {
 			player.levelAtts.SetFeedback("You must save every buoy.");	
 		}
 
@@ -66,11 +66,11 @@ public class LandingPad : MonoBehaviour {
 			bool impactSpeed = impactVelocity.y > deathVelocity;
 			if (impactSpeed == false) {
 				
-				RocketPlayer.causeOfDeath = 3;
+				RocketPlayer.causeOfDeath = CausesOfDeath.LANDED_TOO_FAST;
 				player.KillFromImpact();
 			} else if (landingAngle == false) {
 				
-				RocketPlayer.causeOfDeath = 4;
+				RocketPlayer.causeOfDeath = CausesOfDeath.LANDED_TOO_ACUTE;
 				player.KillFromImpact();
 			} else if (impactSpeed == true && landingAngle == true) {
 				//if we are landing with the correct amount of velocity,
@@ -85,7 +85,7 @@ public class LandingPad : MonoBehaviour {
 				
 				landingAccuracy = GetAccuracy(distancefromCenter);
 				//We find out how many achievemnt stars we collected.
-				int starsCollected = PlayerPrefs.GetInt("STAR");
+				int starsCollected = PlayerPrefs.GetInt(PickUpTypes.STAR);
 				
 				float tickDown = 0;
 				
@@ -96,7 +96,7 @@ public class LandingPad : MonoBehaviour {
 				float percent = (float)starsCollected / (float)LevelAttributes2D.totalStars;
 				
 				//Store the results of the game.
-				Settings.StoreLevelStats(Settings.CurrentLevel-10+1, starsCollected, player.levelAtts.targetsHit, player.levelAtts.targetsHit, landingAccuracy, tickDown, GetScore(starsCollected,landingAccuracy), percent);
+				Settings.StoreLevelStats(Settings.CurrentLevel-Scenes.LEVEL_START_INDEX+1, starsCollected, player.levelAtts.targetsHit, player.levelAtts.targetsHit, landingAccuracy, tickDown, GetScore(starsCollected,landingAccuracy), percent);
 				
 				player.LandedAtFinish();	
 				
@@ -115,16 +115,16 @@ public class LandingPad : MonoBehaviour {
 	private int GetScore (int stars, int landing) {
 		int val;
 		//If they've got 50 points... well this is just awesome!
-		if (stars == LevelAttributes2D.totalStars && landing == 50) {
-			val = 3; 	
+		if (stars == LevelAttributes2D.totalStars && landing == Settings.PERFECT_LANDING_SCORE) {
+			val = LevelStatTypes.PERFECT_SCORE; 	
 			Fireworks (); 
 		}
 		//50 points comes from perfect landing. 
-		else if (stars == LevelAttributes2D.totalStars && landing >= 20) {
-			val = 2; 	
+		else if (stars == LevelAttributes2D.totalStars && landing >= Settings.MEDIUM_LANDING_SCORE) {
+			val = LevelStatTypes.AVERAGE_SCORE; 	
 		}
 		else {
-			val = 1;
+			val = LevelStatTypes.LOWEST_SCORE;
 		}
 		return val;
 	}
@@ -154,18 +154,18 @@ public class LandingPad : MonoBehaviour {
 			pt *= -1;
 		}
 		//if we landed on the exact line, this counts as a bulls eye!
-		if (pt < 0.2f) {
-			val = 50;
-			player.levelAtts.SetFeedback(5);
+		if (pt < Settings.PERFECT_LANDING_ZONE) {
+			val = Settings.PERFECT_LANDING_SCORE;
+			player.levelAtts.SetFeedback(Settings.PERFECT_LANDING_IMG);
 			Settings.StoreAchievement(3);
 		} 
-		else if (pt >= 0.2f && pt < 0.6f) {
-			val = 20;
-			player.levelAtts.SetFeedback(4);
+		else if (pt >= Settings.PERFECT_LANDING_ZONE && pt < Settings.BAD_LANDING_ZONE) {
+			val = Settings.MEDIUM_LANDING_SCORE;
+			player.levelAtts.SetFeedback(Settings.MEDIUM_LANDING_IMG);
 		}
 		else {
-			val = 10;
-			player.levelAtts.SetFeedback(3);
+			val = Settings.BAD_LANDING_SCORE;
+			player.levelAtts.SetFeedback(Settings.BAD_LANDING_IMG);
 		}
 		return val ;
 	}
@@ -176,14 +176,14 @@ public class LandingPad : MonoBehaviour {
 		yield return new WaitForSeconds(waitAtEnd);
 		
 		// A 50-point landing adds a firework and a second wait.
-		if (landingAccuracy == 50) {
+		if (landingAccuracy == Settings.PERFECT_LANDING_SCORE) {
 			Fireworks();
 			yield return new WaitForSeconds(waitAtEnd);
 		}
 		//set the next level in prefs.
 		PlayerPrefs.SetInt("NextLevel",player.levelAtts.nextScene + Scenes.Offset()); 
 		System.GC.Collect ();
-		Application.LoadLevel(7);	
+		Application.LoadLevel(Scenes.WIN);	
 	}
 	
 }

@@ -76,7 +76,7 @@ public class RocketPlayer : MonoBehaviour {
 
 	public LevelAttributes2D levelAtts;
 
-	public static int causeOfDeath = 0;
+	public static int causeOfDeath = CausesOfDeath.NONE;
 	
 	public float turnMultiplier = 5.0f;
 	private float rotZ = 0.0f;
@@ -117,7 +117,7 @@ public class RocketPlayer : MonoBehaviour {
 	/// </summary>
 	void Awake()
 		{	
-			causeOfDeath = 0;
+			causeOfDeath = CausesOfDeath.NONE;
 		
 			//Default look for the attacher to a LevelAttributes2D in the scene
 					if(!levelAtts) 
@@ -226,7 +226,7 @@ public class RocketPlayer : MonoBehaviour {
 						                    	//Shoot
 						                    	if(touch.phase == TouchPhase.Began) 
 						                    		{
-															if(levelAtts.levelType == 2 || levelAtts.levelType == 3){
+															if(levelAtts.levelType == LevelTypes.ASSAULT || levelAtts.levelType == LevelTypes.RESCUE){
 																Shoot();
 																levelAtts.controller.buttonB = true;
 															}
@@ -336,7 +336,7 @@ public class RocketPlayer : MonoBehaviour {
 		   
 		   // Kept each frame for OnCollisionEnter, whose contact has already altered the velocity.
 		   prevVelocity = rigidbody.velocity;
-		   if(transform.position.y <= 5.0f){
+		   if(transform.position.y <= Settings.FLYING_TOO_LOW_Y){
 				levelAtts.SetFeedback(6);
 		   }
 		   
@@ -382,7 +382,7 @@ public class RocketPlayer : MonoBehaviour {
 		  float ratioComplete = GetAudioDurationAsPercent(audio, noFuelDieSound);
 		  // Gravity is global to the physics scene, so this stronger pull stays on after death.
 		  Physics.gravity = new Vector3 (0.0f, -20.0f, 0.0f);
-		  causeOfDeath = 1;
+		  causeOfDeath = CausesOfDeath.OUT_OF_FUEL;
 		  if(ratioComplete > killFollowAt && ratioComplete < respawnAt){
 		  Settings.IsDead = true;
 		  }
@@ -398,9 +398,9 @@ public class RocketPlayer : MonoBehaviour {
 			
 				// Level types other than 2 and 3 still spend ammo without spawning anything.
 				GameObject obj = null;//return variable
-				if(levelAtts.levelType == 2){
+				if(levelAtts.levelType == LevelTypes.ASSAULT){
 					obj = Instantiate(bombPrefab, transform.position + shootingPt, Quaternion.identity) as GameObject; 
-				} else if(levelAtts.levelType == 3){
+				} else if(levelAtts.levelType == LevelTypes.RESCUE){
 					obj = Instantiate(ringPrefab, transform.position + shootingPt, Quaternion.identity) as GameObject; 
 				}	
 			
@@ -482,11 +482,11 @@ public class RocketPlayer : MonoBehaviour {
 	
 	public void OnDeath(){
 	 	// A cause set earlier, as 1 or 2, is kept; 5 only fills an unset cause.
-	 	if(causeOfDeath == 0)
-	     causeOfDeath = 5;  
+	 	if(causeOfDeath == CausesOfDeath.NONE)
+	     causeOfDeath = CausesOfDeath.FLYING_TOO_LOW;  
 	 	
 	 	System.GC.Collect();
-	 	Application.LoadLevel(6);
+	 	Application.LoadLevel(Scenes.LOSE);
 		}
 	
 	float GetAudioDurationAsPercent(AudioSource a, AudioClip ac) {
@@ -578,8 +578,8 @@ public class RocketPlayer : MonoBehaviour {
 						iPhoneUtils.Vibrate();
 					
 					
-						if(causeOfDeath == 0)
-					      causeOfDeath = 2; 
+						if(causeOfDeath == CausesOfDeath.NONE)
+					      causeOfDeath = CausesOfDeath.CRASHED; 
 					      
 					      Settings.IsDead = true;
 						

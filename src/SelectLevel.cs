@@ -33,7 +33,7 @@ public class SelectLevel : BaseScreen {
 		{
 			// A player with no saved licence starts at licence 1, and that default is stored so
 			// later reads agree.
-			lType = 1;
+			lType = LicenceTypes.NOVICE;
 			PlayerPrefs.SetInt("LicenseType", lType);
 		}
 	}
@@ -46,7 +46,7 @@ public class SelectLevel : BaseScreen {
 		{
 			DrawBackground();
 			// Level N maps to Settings.CurrentLevel 10 + N - 1, e.g. level 3 gives 12.
-			Settings.CurrentLevel = 10 + levelSelected - 1;
+			Settings.CurrentLevel = Scenes.LEVEL_START_INDEX + levelSelected - 1;
 			StartCoroutine("ShowLoadingScreen");
 		}
 		else
@@ -91,10 +91,10 @@ public class SelectLevel : BaseScreen {
 				GUILayout.Height(btnHeight), GUILayout.ExpandHeight(true), GUILayout.ExpandWidth(true)))
 			{
 				currentView++;
-				// The upper limit is fixed at 21 rather than taken from levelData.Length.
-				if(currentView >= 21)
+				// The upper limit is Scenes.LEVEL_COUNT rather than taken from levelData.Length.
+				if(currentView >= Scenes.LEVEL_COUNT)
 				{
-					currentView = 21;
+					currentView = Scenes.LEVEL_COUNT;
 					PlayerPrefs.SetInt("CurrentLevel", currentView);
 				}
 				PlaySound(1);
@@ -120,11 +120,11 @@ public class SelectLevel : BaseScreen {
 			if(GUILayout.Button(ma.btnTextures[(int)MainAssets.ButtonTextures.home_btn], GUILayout.Width(btnWidth), 
 				GUILayout.Height(btnHeight), GUILayout.ExpandHeight(true)))
 			{
-				LoadSceneWithSound(0, ma.soundEffects[(int)MainAssets.SoundEffects.back_btn]);
+				LoadSceneWithSound(Scenes.MAIN_MENU, ma.soundEffects[(int)MainAssets.SoundEffects.back_btn]);
 			}
-			var time = Settings.GetBestFloatStat(currentView, "time");
-			var starPercent = Settings.GetBestFloatStat(currentView, "star_percent");
-			var landing = Settings.GetBestStat(currentView, "landing");
+			var time = Settings.GetBestFloatStat(currentView, LevelStatTypes.TIME);
+			var starPercent = Settings.GetBestFloatStat(currentView, LevelStatTypes.STAR_PERCENT);
+			var landing = Settings.GetBestStat(currentView, LevelStatTypes.LANDING);
 			var imgDim = Settings.IsHighRes() ? 80 : 40;
 			var tId = 0;
 			
@@ -132,7 +132,7 @@ public class SelectLevel : BaseScreen {
 			GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 			// The single combined award (awards[9]) replaces the three separate ones only when all
 			// stars, gold time and a landing score of 50 are reached together.
-			if(starPercent==1.0f && time <= cL.goldTime && landing == 50.0f)
+			if(starPercent == Settings.GOLD_STAR_COLLECTION && time <= cL.goldTime && landing == Settings.PERFECT_LANDING_SCORE)
 			{
 				GUILayout.BeginHorizontal(containerStl, GUILayout.Height( starDim.height));	
 				GUILayout.FlexibleSpace();
@@ -147,9 +147,9 @@ public class SelectLevel : BaseScreen {
 			{
 				GUILayout.BeginHorizontal(containerStl, GUILayout.Height( starDim.height));	
 				GUILayout.FlexibleSpace();
-				if(starPercent == 1.0f)
+				if(starPercent == Settings.GOLD_STAR_COLLECTION)
 					tId = 6; 
-				else if(starPercent > 0.8f)
+				else if(starPercent > Settings.SILVER_STAR_COLLECTION)
 					tId = 3;
 				else 
 					tId = 0;
@@ -177,12 +177,12 @@ public class SelectLevel : BaseScreen {
 				var landingStr = string.Empty;
 				// A landing score of 50 reads Perfect, 20 reads Smooth, and any other value reads
 				// Safe.
-				if(landing == 50.0f)
+				if(landing == Settings.PERFECT_LANDING_SCORE)
 				{
 					tId = 8;
 					landingStr = "Perfect";
 				}
-				else if(landing == 20.0f)
+				else if(landing == Settings.MEDIUM_LANDING_SCORE)
 				{
 					tId = 5;
 					landingStr = "Smooth";

@@ -14,7 +14,7 @@ public class Settings {
 	public const float PERFECT_LANDING_ZONE = .2f;
 	public const float BAD_LANDING_ZONE = .6f;
 	
-	public const float GAMEPLAY_DOF = 54f;
+	public const float GAMEPLAY_FOV = 54f;
 	public const float FLYING_TOO_LOW_Y = 5f;
 	
 	public const string PERFECT_SHOT = "Bulls Eye";

@@ -130,9 +130,9 @@ public class SettingsScr : BaseScreen {
 				GUILayout.FlexibleSpace();
 				GUILayout.BeginHorizontal(GUILayout.ExpandWidth(true));
 				GUI.skin = GetSkin(0);
-				if (GUILayout.Button(ma.btnTextures[0],GUILayout.Width(btnWidth),GUILayout.Height(btnHeight), GUILayout.ExpandWidth(true)))
+				if (GUILayout.Button(ma.btnTextures[(int)MainAssets.ButtonTextures.home_btn],GUILayout.Width(btnWidth),GUILayout.Height(btnHeight), GUILayout.ExpandWidth(true)))
 				{
-					LoadSceneWithSound(0,ma.soundEffects[0]);
+					LoadSceneWithSound(Scenes.MAIN_MENU,ma.soundEffects[(int)MainAssets.SoundEffects.back_btn]);
 					
 				}
 				GUILayout.EndHorizontal();

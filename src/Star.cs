@@ -9,7 +9,7 @@ public class Star : MonoBehaviour
 
 public string label;
 public int id;
-public string type = "STAR";
+public string type = PickUpTypes.STAR;
 public AudioClip pickup;
 public AudioClip spinSound;
 float spinTime = 0.0f;

@@ -30,23 +30,23 @@ public class Win : BaseScreen {
 	/// Also stored under the "LicenseType" PlayerPrefs key. Any stored value outside 1 to 3 is
 	/// reset to 1.
 	/// </summary>
-	int lType =1; // 1 - Novice, 2 - Cadet, 3 - Pro
-	int prevType =1;
+	int lType = LicenceTypes.NOVICE;
+	int prevType = LicenceTypes.NOVICE;
 	
 	void Awake(){
 		InitScreen();
-		score = Settings.GetStat("score");
+		score = Settings.GetStat(LevelStatTypes.SCORE);
 		ld = Settings.GetCurrentLevelData();
 		PlayerPrefs.SetInt("LastLevelPlayed",Settings.GetCurrentIndex());
 		
-		starPercent = Settings.GetFloatStat("star_percent");
-		raceTime = Settings.GetFloatStat("time");
-		landing = Settings.GetStat("landing");
+		starPercent = Settings.GetFloatStat(LevelStatTypes.STAR_PERCENT);
+		raceTime = Settings.GetFloatStat(LevelStatTypes.TIME);
+		landing = Settings.GetStat(LevelStatTypes.LANDING);
 		
 		
 		// A flawless run needs every star, a time at or under gold, and a landing score of exactly
 		// 50.
-		if (starPercent == 1 && raceTime <= ld.goldTime && landing ==50){
+		if (starPercent == Settings.GOLD_STAR_COLLECTION && raceTime <= ld.goldTime && landing == Settings.PERFECT_LANDING_SCORE){
 			Settings.StoreAchievement(8);
 		}
 		
@@ -68,27 +68,27 @@ public class Win : BaseScreen {
 		// Cadet, 5 to 12 for Pro. Game completion needs 13 through the last level and is flagged
 		// only once.
 		switch(lType){
-			case 1:
+			case LicenceTypes.NOVICE:
 				if (CheckLicenseComplete (1,4) ) 
 				{
 					// YOU GOT YOUR CADET LICENSE!
-					PlayerPrefs.SetInt("LicenseType", 2); 
-					lType = 2;
+					PlayerPrefs.SetInt("LicenseType", LicenceTypes.APPRENTICE); 
+					lType = LicenceTypes.APPRENTICE;
 					levelUp = true;
 				}
 				
 				break;
-			case 2:
+			case LicenceTypes.APPRENTICE:
 				if (CheckLicenseComplete (5,12))
 				{
 					// YOU GOT YOUR PRO LICENSE
-					PlayerPrefs.SetInt("LicenseType", 3); 
-					lType = 3;
+					PlayerPrefs.SetInt("LicenseType", LicenceTypes.PRO); 
+					lType = LicenceTypes.PRO;
 					levelUp = true;
 				}
 				break;
-			case 3:
-				PlayerPrefs.SetInt("LicenseType", 3);
+			case LicenceTypes.PRO:
+				PlayerPrefs.SetInt("LicenseType", LicenceTypes.PRO);
 				print("License Type: "+lType);
 				if (CheckLicenseComplete (13, Settings.levelData.Length-1) && !PlayerPrefs.HasKey("GAME_COMPLETED"))
 				{
@@ -98,8 +98,8 @@ public class Win : BaseScreen {
 				}
 				break;
 			default :
-				PlayerPrefs.SetInt("LicenseType", 1);
-				lType = 1;
+				PlayerPrefs.SetInt("LicenseType", LicenceTypes.NOVICE);
+				lType = LicenceTypes.NOVICE;
 				break;
 		}
 	}
@@ -111,7 +111,7 @@ public class Win : BaseScreen {
 	bool CheckLicenseComplete(int l1, int l2){
 		bool ret = false;
 		for (int i = l1; i <= l2; i++){
-			float sTime=Settings.GetFloatStat(i,"time");
+			float sTime=Settings.GetFloatStat(i,LevelStatTypes.TIME);
 			if (sTime >0)
 			{
 				ret = true;
@@ -206,7 +206,7 @@ public class Win : BaseScreen {
 					
 					// This uses the same flawless test as Awake. A single special award replaces
 					// the three separate ones.
-					if (starPercent == 1 && raceTime <= ld.goldTime && landing ==50){
+					if (starPercent == Settings.GOLD_STAR_COLLECTION && raceTime <= ld.goldTime && landing == Settings.PERFECT_LANDING_SCORE){
 						// Best Score, shows special
 						GUILayout.BeginVertical();
 						GUILayout.Label(ma.awards[9],GUILayout.Width(imgSize*1.3f));
@@ -217,11 +217,11 @@ public class Win : BaseScreen {
 						
 						// Award images are grouped by skill and tier. Stars use 0, 3 and 6, time
 						// uses 1, 4 and 7, landing uses 2, 5 and 8, from lowest to highest.
-						if (starPercent == 1)
+						if (starPercent == Settings.GOLD_STAR_COLLECTION)
 						{
 							rImg = 6;
 						}
-						else if (starPercent > .8f){
+						else if (starPercent > Settings.SILVER_STAR_COLLECTION){
 							rImg = 3;
 						}
 						else{
@@ -255,12 +255,12 @@ public class Win : BaseScreen {
 						string tempStr = string.Empty;
 						// Landing scores are 50 for Perfect and 20 for Smooth. Any other value
 						// counts as Safe.
-						if (landing ==50)
+						if (landing == Settings.PERFECT_LANDING_SCORE)
 						{
 							rImg = 8;
 							tempStr="Perfect";
 						}
-						else if (landing ==20){
+						else if (landing == Settings.MEDIUM_LANDING_SCORE){
 							rImg = 5;
 							tempStr = "Smooth";
 						}
@@ -282,7 +282,7 @@ public class Win : BaseScreen {
 					
 					GUILayout.FlexibleSpace();	
 					GUILayout.BeginHorizontal(GUILayout.ExpandWidth(true), GUILayout.Height(btnHeight));
-					if (GUILayout.Button(ma.btnTextures[0],GUILayout.Width(btnWidth),GUILayout.Height(btnHeight), GUILayout.ExpandWidth(true), GUILayout.ExpandHeight(true)))	
+					if (GUILayout.Button(ma.btnTextures[(int)MainAssets.ButtonTextures.home_btn],GUILayout.Width(btnWidth),GUILayout.Height(btnHeight), GUILayout.ExpandWidth(true), GUILayout.ExpandHeight(true)))	
 					{
 						confirm = 1;
 					}
@@ -330,10 +330,10 @@ public class Win : BaseScreen {
 		
 		switch(lType)
 		{
-			case 2 :
+			case LicenceTypes.APPRENTICE :
 				msg = "Well-done Pilot.\nYou're no longer a Novice - You're a Cadet. \nKeep practicing to get your Pro License.\nWatch out for the canons. The military is trying to kill all Rocket Belt Pilots! Good luck.";
 				break;
-			case 3 :
+			case LicenceTypes.PRO :
 				msg="Congratulations! You're a Pro Rocket Belt Pilot.\n Make sure you get bronze in all skills to keep flying through each mission.\n Remember the military are trying to stop us - keep practicing your skills and get gold badges!";
 				break;
 		}
@@ -356,7 +356,7 @@ public class Win : BaseScreen {
 	}
 	
 	/// <summary>
-	/// Dismissing the warning loads scene 5 rather than returning to the results.
+	/// Dismissing the warning loads the level select screen rather than returning to the results.
 	/// </summary>
 	void ShowNoLicense(int id){
 		GUI.skin = GetSkin(0);
@@ -377,7 +377,7 @@ public class Win : BaseScreen {
 					soundPlaying =false;
 					PlaySound(1);
 					showNoLicenseWarning = false;
-					Application.LoadLevel(5);	
+					Application.LoadLevel(Scenes.SELECT_LEVEL);	
 				}	
 			GUILayout.EndVertical();
 			GUILayout.FlexibleSpace();
@@ -406,7 +406,7 @@ public class Win : BaseScreen {
 					PlaySound(1);
 					showNoLicenseWarning = false;
 					Settings.ClearNewAchievements(false);
-					Application.LoadLevel(5);	
+					Application.LoadLevel(Scenes.SELECT_LEVEL);	
 				}	
 			GUILayout.EndVertical();
 			GUILayout.FlexibleSpace();
