@@ -51,7 +51,7 @@ public class BombTarget : MonoBehaviour {
 		if (other.CompareTag("Bomb")) {
 			// Only the horizontal offset between bomb and target counts towards accuracy.
 			float xAcc = transform.position.x - other.transform.position.x;
-			int val = GetAccuracy (xAcc );
+			GetAccuracy (xAcc );
 			levelAtts.targetsHit ++;
 			OnDeath();
 		}

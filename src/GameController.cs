@@ -30,7 +30,6 @@ public class GameController : MonoBehaviour {
 	}
 	
 	void OnGUI() {
-		int padding = 5;
 		// High-res devices get double-size HUD pieces, 300 instead of 150 pixels.
 		int height = (Settings.IsHighRes()) ? 300 : 150;
 		int width = (Settings.IsHighRes()) ? 300 : 150;

@@ -87,13 +87,11 @@ public class LandingPad : MonoBehaviour {
 				//We find out how many achievemnt stars we collected.
 				int starsCollected = PlayerPrefs.GetInt(PickUpTypes.STAR);
 				
-				float tickDown = 0;
-				
 				//Time passes untill here, so we leturn how much time has passed since the player hit the switch that started timing.
-				tickDown = player.levelAtts.StopRace();
+				float tickDown = player.levelAtts.StopRace();
 				
 				//Prepare an up to date % of stars, without this the player can only get 100% the second time they play the level.				
-				float percent = (float)starsCollected / (float)LevelAttributes2D.totalStars;
+				float percent = (float)starsCollected / LevelAttributes2D.totalStars;
 				
 				//Store the results of the game.
 				Settings.StoreLevelStats(Settings.CurrentLevel-Scenes.LEVEL_START_INDEX+1, starsCollected, player.levelAtts.targetsHit, player.levelAtts.targetsHit, landingAccuracy, tickDown, GetScore(starsCollected,landingAccuracy), percent);

@@ -55,7 +55,6 @@ public class LifePreserver : MonoBehaviour {
 			{	
 				victim.locked = false;
 				meshRenderers = GetComponentsInChildren<MeshRenderer>();
-                meshRenderers = GetComponentsInChildren<MeshRenderer>();
 				meshRenderers[0].materials[0].color = preColor;
 				CancelInvoke("WaitTime");
 				

@@ -397,19 +397,16 @@ public class RocketPlayer : MonoBehaviour {
 				Vector3 shootingPt = new Vector3(0.0f, -1.5f, 0.0f);
 			
 				// Level types other than 2 and 3 still spend ammo without spawning anything.
-				GameObject obj = null;//return variable
 				if(levelAtts.levelType == LevelTypes.ASSAULT){
-					obj = Instantiate(bombPrefab, transform.position + shootingPt, Quaternion.identity) as GameObject; 
+					Instantiate(bombPrefab, transform.position + shootingPt, Quaternion.identity); 
 				} else if(levelAtts.levelType == LevelTypes.RESCUE){
-					obj = Instantiate(ringPrefab, transform.position + shootingPt, Quaternion.identity) as GameObject; 
+					Instantiate(ringPrefab, transform.position + shootingPt, Quaternion.identity); 
 				}	
 			
 			
 	        	ammo--;
 	            fire = false; 
 	        
-	        	CameraFollow cam = FindObjectOfType(typeof(CameraFollow)) as CameraFollow;
-	        	LandingPad pad = FindObjectOfType(typeof(LandingPad)) as LandingPad;
 	        } else {
 	        	levelAtts.SetFeedback(11);	
 	        }
@@ -547,7 +544,6 @@ public class RocketPlayer : MonoBehaviour {
 	
 		void OnCollisionStay(Collision c) {
 			Vector3 relativePoint = collider.ClosestPointOnBounds(c.transform.position)- transform.position;
-			float rotChange = Mathf.Abs(transform.rotation.z);
 			
 			
 			  // Unlike OnCollisionEnter, no roll limit applies while contact lasts.
@@ -570,7 +566,7 @@ public class RocketPlayer : MonoBehaviour {
 		}
 
 		
-		private System.Collections.IEnumerator DieFromContact(){
+		private IEnumerator DieFromContact(){
 			levelAtts.SetFeedback(9);
 			if(!Settings.IsDead){
 				
