@@ -111,14 +111,14 @@ public class Settings {
 	}
 
 	// store level stats from the end of the level
-	public static void StoreLevelStats(int id, int s, int t, int sv, int l, float tm, int ts, float sp) {	
-		StoreStat(id, LevelStatTypes.STARS, s);
-		StoreStat(id, LevelStatTypes.TARGETS, t);
-		StoreStat(id, LevelStatTypes.SAVES, sv);
-		StoreStat(id, LevelStatTypes.LANDING, l);
-		StoreStat(id, LevelStatTypes.SCORE, ts);
-		StoreStat(id, LevelStatTypes.TIME, tm);
-		StoreStat(id, LevelStatTypes.STAR_PERCENT, sp);
+	public static void StoreLevelStats(int id, int stars, int targets, int saves, int landing, float time, int score, float starPercent) {	
+		StoreStat(id, LevelStatTypes.STARS, stars);
+		StoreStat(id, LevelStatTypes.TARGETS, targets);
+		StoreStat(id, LevelStatTypes.SAVES, saves);
+		StoreStat(id, LevelStatTypes.LANDING, landing);
+		StoreStat(id, LevelStatTypes.SCORE, score);
+		StoreStat(id, LevelStatTypes.TIME, time);
+		StoreStat(id, LevelStatTypes.STAR_PERCENT, starPercent);
 	}
 	
 	// get the stat for the level
